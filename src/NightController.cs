@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Diagnostics;
-using H.Parallax;
 using DG.Tweening;
 using UnityEngine.Events;
 using Debug = UnityEngine.Debug;
