@@ -81,7 +81,6 @@ namespace UnityEngine
 
     public class CircleCollider2D : Collider2D
     {
-        public float radius = 0.5f;
     }
 
     public class Collision2D

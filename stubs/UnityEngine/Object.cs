@@ -72,8 +72,6 @@ namespace UnityEngine
 
         public Transform transform => (Transform)components[0];
 
-        public GameObject gameObject => this;
-
         public string tag { get; set; } = "Untagged";
 
         public bool activeSelf => active;
