@@ -138,7 +138,7 @@ namespace H.Games.Bouncy
 
         void TextsBehaviours()
         {
-            bool touched = ComboPointsController.Instance.TouchStatus();
+            bool touched = !debugAlwaysCombo && ComboPointsController.Instance.TouchStatus();
             bool board = ComboPointsController.Instance.BoardStatus();
             bool high = ComboPointsController.Instance.HighStatus();
             bool buzzer = ComboPointsController.Instance.BuzzerStatus();

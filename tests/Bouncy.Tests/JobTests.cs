@@ -177,9 +177,10 @@ namespace Bouncy.Tests
         [Fact]
         public void TheDevelopmentConsoleButtonsWork()
         {
-            Do("play", "dev ALWAYS COMBO", "dev Set Fire");
-            Assert.True(Object.FindObjectOfType<ScoreController>().debugAlwaysCombo);
+            Do("play", "dev ALWAYS COMBO", "shoot", "floor", "shoot");
+            Assert.Equal(2, Combo);
             Assert.Equal(70, Scene.ShotMessage.fontSize);
+            Do("dev Set Fire");
             Assert.True(Scene.Glow.activeSelf);
             Do("dev Turn off timer", "shoot", "wait 10");
             Assert.Null(HCommon.Windows.Current);
