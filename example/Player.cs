@@ -71,10 +71,12 @@ namespace H.Games.Bouncy.Example
         public string Status()
         {
             var timer = Scene.Timer;
-            var left = timer.IsCountingDown() ? (Scene.TimeBar.fillAmount * timer.TimeToScore).ToString("0.00", CultureInfo.InvariantCulture) : "-";
+            var ball = Scene.Ball.transform.position;
+            var left = timer.IsCountingDown() ? Number(Scene.TimeBar.fillAmount * timer.TimeToScore) : "-";
             return $"score {HCommon.GameplayInterface.Score} | best {Scene.BestScore.text} | stars {Scene.Stars.text} | shot {Text(Scene.ShotMessage.text)} | " +
-                   $"combo {Text(Scene.ComboMessage.text)} | timer {left}/{timer.TimeToScore.ToString("0.00", CultureInfo.InvariantCulture)} | " +
-                   $"fire {(Scene.Glow.activeSelf ? "on" : "off")} | ball {Scene.BallRenderer.sprite?.name} | background {Scene.Background.sharedMaterial?.name}";
+                   $"combo {Text(Scene.ComboMessage.text)} | timer {left}/{Number(timer.TimeToScore)} | " +
+                   $"fire {(Scene.Glow.activeSelf ? "on" : "off")} | fireworks {(Scene.Fireworks.activeSelf ? "on" : "off")} | " +
+                   $"ball {Scene.BallRenderer.sprite?.name} at {Number(ball.x)},{Number(ball.y)} | background {Scene.Background.sharedMaterial?.name}";
         }
 
         public void Wait(float seconds)
@@ -83,6 +85,8 @@ namespace H.Games.Bouncy.Example
         }
 
         private static string Text(string text) => text == "" ? "-" : text;
+
+        private static string Number(float number) => number.ToString("0.00", CultureInfo.InvariantCulture);
 
         private static string Send(Action action)
         {

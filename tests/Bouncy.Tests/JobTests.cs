@@ -144,7 +144,7 @@ namespace Bouncy.Tests
             Run("select Ball 2\nselect Background 2\nplay\nshoot\nwait 5.2\nstar\n");
             var status = Run("").Split('\n')[1];
             Assert.Contains("best 1 | stars 1 |", status);
-            Assert.EndsWith("ball Ball 2 | background Court 2", status.Trim());
+            Assert.EndsWith("ball Ball 2 at 2.23,-4.00 | background Court 2", status.Trim());
         }
 
         [Fact]
