@@ -31,7 +31,7 @@ namespace H.Games.Bouncy
                     volume = (Mathf.Clamp(velocity, minSoundVelocity, maxSoundVelocity) - minSoundVelocity) / (maxSoundVelocity - minSoundVelocity);
                 }
 
-                SoundsController.Instance.PlayRimBounce(volume, joint.GetReactionForce(Time.time).magnitude);
+                SoundsController.Instance.PlayRimBounce(volume, joint.GetReactionForce(Time.fixedDeltaTime).magnitude);
             }
         }
     }

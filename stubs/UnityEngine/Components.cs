@@ -9,6 +9,7 @@ namespace UnityEngine
     {
         public static float time;
         public static float deltaTime;
+        public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
         public static int frameCount;
     }
