@@ -47,6 +47,7 @@ namespace H.Games.Bouncy
         public void SetUp(List<Sprite> spriteList)
         {
             frames = spriteList;
+            currentFrame = 0;
             SetCurrentSprite();
         }
 

@@ -47,6 +47,7 @@ namespace H.Games.Bouncy
         public void SetUp(List<Material> spriteList)
         {
             frames = spriteList;
+            currentFrame = 0;
             SetCurrentSprite();
         }
 

@@ -122,6 +122,23 @@ namespace Bouncy.Tests
         }
 
         [Fact]
+        public void AFrameAnimationGivenFewerFramesStartsOverAtTheFirst()
+        {
+            var lights = GameObject.Find("Game/Court/Lights").GetComponent<FrameAnimation>();
+            lights.StartAnimation();
+            Do("play", "shoot", "shoot", "shoot", "wait 0.05");
+            var bottom = GameObject.Find("Game/Court/Bottom").GetComponent<MeshRenderer>();
+            Assert.Equal("Lights 2", lights.GetComponent<SpriteRenderer>().sprite.name);
+            Assert.Equal("Bottom 1.2", bottom.sharedMaterial.name);
+            var sprite = new Sprite();
+            lights.SetUp(new List<Sprite> { sprite });
+            Assert.Same(sprite, lights.GetComponent<SpriteRenderer>().sprite);
+            var material = new Material();
+            bottom.GetComponent<FrameAnimationMaterial>().SetUp(new List<Material> { material });
+            Assert.Same(material, bottom.sharedMaterial);
+        }
+
+        [Fact]
         public void AnUnknownVanityCategoryChangesNoSelection()
         {
             Save.SaveSelectedItem("Hat", "2");
