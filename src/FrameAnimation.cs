@@ -56,6 +56,7 @@ namespace H.Games.Bouncy
             if (isPlaying) return;
 
             isPlaying = true;
+            StopAllCoroutines();
             StartCoroutine(Animate());
         }
 
