@@ -144,6 +144,7 @@ namespace H.Games.Bouncy
             else
             {
                 additionalData.AddEventParam(AnalyticsConst.PARAM_MAX_COMBO, result);
+                additionalData.SaveLocally();
             }
 
             return result;
