@@ -28,7 +28,7 @@ namespace H.Games.Bouncy
         {
             var val = (toSize - fromSize) / Steps;
 
-            if (transform.localScale.x > toSize)
+            if ((transform.localScale.x + val / 2 - toSize) * val > 0)
             {
                 transform.localScale = GetVectorBySize(fromSize);
             }
