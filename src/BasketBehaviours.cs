@@ -84,9 +84,10 @@ namespace H.Games.Bouncy
             fractionOfJourney = Mathf.Clamp01(fractionOfJourney);
 
             transform.position = Vector2.Lerp(startPos, endPos, Ease(fractionOfJourney));
-            if (Ease(fractionOfJourney) >= 1)
+            if (isShowing && Ease(fractionOfJourney) >= 1)
             {
                 isShowing = false;
+                EventManager.StopListening("BasketHide", hideBasket);
                 EventManager.StartListening("BasketHide", hideBasket);
             }
         }
