@@ -14,7 +14,7 @@ namespace H.Games.Bouncy
 
         private float EndValue
         {
-            get { return transform.position.y + distance; }
+            get { return transform.localPosition.y + distance; }
         }
 
         private void Awake()
