@@ -72,6 +72,7 @@ namespace H.Games.Bouncy
 
         public void PlayCheer()
         {       
+            cheersClip.DOKill();
             cheersClip.Play();
             cheersClip.volume = 1f;
         }

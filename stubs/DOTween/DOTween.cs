@@ -38,6 +38,8 @@ namespace DG.Tweening
 
         internal static void KillAll() => active.Clear();
 
+        internal static int Kill(Object target) => active.RemoveAll(t => t is Tweener tweener && tweener.target == target);
+
         internal static void Update(float deltaTime)
         {
             foreach (var tween in active.ToList())
@@ -84,7 +86,7 @@ namespace DG.Tweening
 
     public class Tweener : Tween
     {
-        private readonly Object target;
+        internal readonly Object target;
         private readonly Func<Action<float>> start;
         private Action<float> apply;
 
@@ -202,6 +204,8 @@ namespace DG.Tweening
 
         public static Tweener DOColor(this Material m, Color endValue, string property, float duration) =>
             ToColor(m, () => m.GetColor(property), c => m.SetColor(property, c), _ => endValue, duration);
+
+        public static int DOKill(this Component target) => DOTween.Kill(target);
 
         public static Tweener DOFade(this AudioSource source, float endValue, float duration) =>
             To(source, duration, () => { var from = source.volume; return f => source.volume = from + (endValue - from) * f; });
