@@ -143,6 +143,7 @@ namespace H.Games.Bouncy
         private void OnDestroy()
         {
             HCommon.Game.OnGameplayStart -= OnPlayPressed;
+            HCommon.Game.OnGameplayEnd -= OnGameplayEnded;
 
             HCommon.Game.OnGameRestart -= OnRestartPressed;
             HCommon.Game.OnGameContinue -= OnContinuePressed;

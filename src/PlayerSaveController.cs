@@ -27,6 +27,7 @@ namespace H.Games.Bouncy
         private void OnDisable()
         {
             HCommon.Windows.OnVanityItemButtonClick -= SaveSelectedItem;
+            EventManager.StopListening("ShowBestScore", TrySendBestScore);
         }
 
         private void Awake()
@@ -34,6 +35,11 @@ namespace H.Games.Bouncy
             Instance = this;
             RetreivePlayerSaveData();
             HCommon.Save.OnSaveFinished += OnSaveUpdateEvent;
+        }
+
+        private void OnDestroy()
+        {
+            HCommon.Save.OnSaveFinished -= OnSaveUpdateEvent;
         }
 
         #endregion
