@@ -8,7 +8,7 @@ namespace H.Games.Bouncy
     {
         private void OnCollisionEnter2D(Collision2D coll)
         {
-            if (coll.gameObject.CompareTag("Tag1"))
+            if (coll.gameObject.CompareTag("Ball"))
             {
                 EventManager.TriggerEvent(BallEvents.BOARD_TOUCHED);
                 SoundsController.Instance.PlayBoardBounce();

@@ -24,7 +24,7 @@ namespace H.Games.Bouncy
 
         void OnTriggerEnter2D(Collider2D other)
         {
-            if (!isCollected && other.CompareTag("Tag1"))
+            if (!isCollected && other.CompareTag("Ball"))
             {
                 isCollected = true;
                 PlayerSaveController.Instance.AddCurrency(1);

@@ -6,7 +6,7 @@ namespace H.Games.Bouncy
     {
         private void OnCollisionEnter2D(Collision2D coll)
         {
-            if (coll.gameObject.CompareTag("Tag3") || coll.gameObject.CompareTag("Tag5"))
+            if (coll.gameObject.CompareTag("Floor") || coll.gameObject.CompareTag("Basket"))
             {
                 EventManager.TriggerEvent("EnviTouched");
             }

@@ -20,7 +20,7 @@ namespace H.Games.Bouncy
         {
             GameObject hitObject = coll.gameObject;
 
-            if (hitObject.CompareTag("Tag1"))
+            if (hitObject.CompareTag("Ball"))
             {
                 float volume = 1;
 

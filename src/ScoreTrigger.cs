@@ -36,7 +36,7 @@ namespace H.Games.Bouncy
 
         private void OnTriggerEnter2D(Collider2D other)
         {
-            if (other.CompareTag("Tag1"))
+            if (other.CompareTag("Ball"))
             {
                 OnTriggerEnter.Invoke();
             }

@@ -13,7 +13,7 @@ namespace H.Games.Bouncy
         private void OnCollisionEnter2D(Collision2D coll)
         {
             GameObject gameObject = coll.gameObject;
-            if (gameObject.CompareTag("Tag1"))
+            if (gameObject.CompareTag("Ball"))
             {
                 float value = 1f;
                 Rigidbody2D component = gameObject.GetComponent<Rigidbody2D>();
