@@ -20,17 +20,17 @@ namespace H.Games.Bouncy
 
         private void ColliderSettings()
         {
-            float x = refImage.bounds.size.x;
-            float num = 50f;
-            float y = 1000f;
-            Vector3 vector = mainCamera.ScreenToWorldPoint(new Vector2(0f, 0f));
-            Vector3 vector2 = mainCamera.ScreenToWorldPoint(new Vector2(Screen.width, 0f));
-            Vector3 vector3 = vector2 - vector;
-            float num2 = vector3.x / 2f + num / 2f + x;
-            colliders[0].size = new Vector2(num, y);
-            colliders[0].offset = new Vector2(num2, 0f);
-            colliders[1].size = new Vector2(num, y);
-            colliders[1].offset = new Vector2(0f - num2, 0f);
+            float refWidth = refImage.bounds.size.x;
+            float boundWidth = 50f;
+            float boundHeight = 1000f;
+            Vector3 screenLeft = mainCamera.ScreenToWorldPoint(new Vector2(0f, 0f));
+            Vector3 screenRight = mainCamera.ScreenToWorldPoint(new Vector2(Screen.width, 0f));
+            Vector3 screenSpan = screenRight - screenLeft;
+            float boundOffset = screenSpan.x / 2f + boundWidth / 2f + refWidth;
+            colliders[0].size = new Vector2(boundWidth, boundHeight);
+            colliders[0].offset = new Vector2(boundOffset, 0f);
+            colliders[1].size = new Vector2(boundWidth, boundHeight);
+            colliders[1].offset = new Vector2(-boundOffset, 0f);
         }
     }
 }

@@ -64,20 +64,20 @@ namespace H.Games.Bouncy
 
         private void RandomizePosition()
         {
-            float num = PointsController.Instance.CurrentPoints * 1.5f;
-            Vector2 t2 = mainCamera.ScreenToWorldPoint(new Vector2(0f, Screen.height));
-            float num2;
-            if (num < t2.y * verticalLimit)
+            float heightRange = PointsController.Instance.CurrentPoints * 1.5f;
+            Vector2 screenTop = mainCamera.ScreenToWorldPoint(new Vector2(0f, Screen.height));
+            float height;
+            if (heightRange < screenTop.y * verticalLimit)
             {
-                num2 = Random.Range(0f - num, num);
+                height = Random.Range(-heightRange, heightRange);
             }
             else
             {
-                num2 = Random.Range((0f - t2.y) * verticalLimit, t2.y * verticalLimit);
+                height = Random.Range(-screenTop.y * verticalLimit, screenTop.y * verticalLimit);
             }
 
-            L_startPos.position = new Vector2(L_startPos.position.x, num2);
-            R_startPos.position = new Vector2(R_startPos.position.x, num2);
+            L_startPos.position = new Vector2(L_startPos.position.x, height);
+            R_startPos.position = new Vector2(R_startPos.position.x, height);
         }
     }
 }

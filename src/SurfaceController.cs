@@ -12,18 +12,18 @@ namespace H.Games.Bouncy
 
         private void OnCollisionEnter2D(Collision2D coll)
         {
-            GameObject gameObject = coll.gameObject;
-            if (gameObject.CompareTag("Ball"))
+            GameObject hitObject = coll.gameObject;
+            if (hitObject.CompareTag("Ball"))
             {
-                float value = 1f;
-                Rigidbody2D component = gameObject.GetComponent<Rigidbody2D>();
-                if (component != null)
+                float volume = 1f;
+                Rigidbody2D rigidbody = hitObject.GetComponent<Rigidbody2D>();
+                if (rigidbody != null)
                 {
-                    float num = Mathf.Abs(component.velocity.y);
-                    value = (Mathf.Clamp(num, minSoundVelocity, maxSoundVelocity) - minSoundVelocity) / (maxSoundVelocity - minSoundVelocity);
+                    float velocity = Mathf.Abs(rigidbody.velocity.y);
+                    volume = (Mathf.Clamp(velocity, minSoundVelocity, maxSoundVelocity) - minSoundVelocity) / (maxSoundVelocity - minSoundVelocity);
                 }
 
-                SoundsController.Instance.PlayBounce(value);
+                SoundsController.Instance.PlayBounce(volume);
             }
         }
     }
