@@ -76,14 +76,11 @@ namespace H.Games.Bouncy
 
         void CalculateMovement(Vector2 _startPos, Vector2 _endPos)
         {
-            var startPos = _startPos;
-            var endPos = _endPos;
-
             var distCovered = (Time.time - startTime)*basketSpeed;
             var fractionOfJourney = distCovered/distance;
             fractionOfJourney = Mathf.Clamp01(fractionOfJourney);
 
-            transform.position = Vector2.Lerp(startPos, endPos, Ease(fractionOfJourney));
+            transform.position = Vector2.Lerp(_startPos, _endPos, Ease(fractionOfJourney));
             if (isShowing && Ease(fractionOfJourney) >= 1)
             {
                 isShowing = false;

@@ -27,15 +27,7 @@ namespace H.Games.Bouncy
 
         void ScaleGameObjects()
         {
-            float rangeMin;
-
-            float rangeMax;
-
-            rangeMin = -0.025f;
-
-            rangeMax = 0.025f;
-
-            scaleMultiplier = Random.Range(rangeMin,rangeMax);
+            scaleMultiplier = Random.Range(-0.025f, 0.025f);
         }
     }
 }
