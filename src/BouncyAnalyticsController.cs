@@ -64,7 +64,7 @@ namespace H.Games.Bouncy
 
             eventData.AdditionalParameters.Add(AnalyticsConst.PARAM_CHIPS, (int)wallet.GameCurrency);
             eventData.AdditionalParameters.Add(AnalyticsConst.PARAM_GAMES, (int)save.GetGamesPlayed());
-            eventData.AdditionalParameters.Add(AnalyticsConst.PARAM_BEST_SCORE, (int)save.GetBestScore());
+            eventData.AdditionalParameters.Add(AnalyticsConst.PARAM_BEST_SCORE, save.GetBestScore());
 
             foreach (var entry in additionalData.BuildParametersDictionary())
             {

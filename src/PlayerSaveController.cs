@@ -62,7 +62,7 @@ namespace H.Games.Bouncy
 
         public int GetBestScore()
         {
-            return (int)BasketSaveData.GetBestScore();
+            return BasketSaveData.GetBestScore();
         }
 
         public void TrySetBestScore(int score)
