@@ -19,7 +19,7 @@ namespace H.Games.Bouncy
         {
             stepsMadeInLoop = 0;
             loopsMade = 0;
-            StartCoroutine(R());
+            StartCoroutine(AnimateLoops());
         }
 
         /// <summary>
@@ -66,12 +66,12 @@ namespace H.Games.Bouncy
 
         #region Private methods
 
-        private IEnumerator R()
+        private IEnumerator AnimateLoops()
         {
             // Check if number of performed loops does not exceed loop iteration number (or loop forever)
             while (loops == -1 || loopsMade < loops)
             {
-                DecreaseLoops();
+                IncreaseSteps();
 
                 // Number of seconds divided by number of steps
                 var timeStep = time / steps;
@@ -86,7 +86,7 @@ namespace H.Games.Bouncy
         /// <summary>
         /// Increase the number of steps, when reached - zero the stepsMade value and increasing loopsMade
         /// </summary>
-        private void DecreaseLoops()
+        private void IncreaseSteps()
         {
             stepsMadeInLoop++;
             if (stepsMadeInLoop == steps)
