@@ -12,7 +12,7 @@ namespace H.Games.Bouncy
 
         void Start()
         {
-            SetCurrentSprite();
+            SetCurrentMaterial();
             StopAnimation();
         }
         
@@ -35,7 +35,7 @@ namespace H.Games.Bouncy
 
         #region Other properties
 
-        private Material GetCurrentSprite
+        private Material GetCurrentMaterial
         {
             get { return frames[currentFrame]; }
         }
@@ -44,11 +44,11 @@ namespace H.Games.Bouncy
 
         #region Public methods
 
-        public void SetUp(List<Material> spriteList)
+        public void SetUp(List<Material> materialList)
         {
-            frames = spriteList;
+            frames = materialList;
             currentFrame = 0;
-            SetCurrentSprite();
+            SetCurrentMaterial();
         }
 
         public void StartAnimation()
@@ -84,7 +84,7 @@ namespace H.Games.Bouncy
         {
             while (isPlaying)
             {
-                SetCurrentSprite();
+                SetCurrentMaterial();
                 yield return new WaitForSeconds(time);
                 IncrementFrame();
             }
@@ -102,9 +102,9 @@ namespace H.Games.Bouncy
             }
         }
 
-        private void SetCurrentSprite()
+        private void SetCurrentMaterial()
         {
-            meshRenderer.material = GetCurrentSprite;
+            meshRenderer.material = GetCurrentMaterial;
         }
 
         #endregion
