@@ -90,16 +90,16 @@ namespace H.Games.Bouncy
         {
             Vector2 _currentPos, _targetPos;
 
-            int _yDirection = -1;   // to switch from the offset to the other
+            int _xDirection = -1;   // to switch from the offset to the other
             _currentPos = gameObject.transform.position;
 
             if (_currentPos.x < 0)
             {
-                _targetPos = new Vector2((_currentPos.x + 0.2f) * _yDirection, _currentPos.y);
+                _targetPos = new Vector2((_currentPos.x + 0.2f) * _xDirection, _currentPos.y);
             }
             else
             {
-                _targetPos = new Vector2((_currentPos.x - 0.2f) * _yDirection, _currentPos.y);
+                _targetPos = new Vector2((_currentPos.x - 0.2f) * _xDirection, _currentPos.y);
             }
 
             gameObject.transform.position = _targetPos;
