@@ -53,8 +53,8 @@ namespace H.Games.Bouncy
 
         private void ParticlesActivate()
         {
-            var tmp = Instantiate(particles);
-            tmp.transform.position = this.transform.position;
+            var spawnedParticles = Instantiate(particles);
+            spawnedParticles.transform.position = this.transform.position;
         }
 
         #endregion

@@ -14,7 +14,7 @@ namespace H.Games.Bouncy
         public UnityAction<long, bool> OnBestScoreChanged;
 
         private BasketSaveData BasketSaveData => HCommon.Save.GetGameSave<BasketSaveData>();
-        private PlayerGameWalletSave towerWalletSave => HCommon.Save.GetGameWallet();
+        private PlayerGameWalletSave gameWalletSave => HCommon.Save.GetGameWallet();
 
         #region Unity Methods
 
